@@ -37,6 +37,10 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 	public static bool running = true;
 	private string[] str;
 	private int num;
+	/// <summary>
+	/// The line being typed, so that AddMessage can stop it before the new message starts.
+	/// </summary>
+	private IEnumerator typing;
 
 	private Text textComponent;
 
@@ -114,7 +118,7 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 			// A new message makes the log unread again until the new last index has been typed
 			// out.
 			read=false;
-		StopCoroutine (UpdateText());
+		StopCoroutine (typing);
 			MaxMessage=MaxMessage+n;
 			// num is set to the first newly unlocked index. With MaxMessage 10 and n 2, MaxMessage
 			// becomes 12 and num becomes 10. FullText must already hold that index or UpdateText
@@ -992,7 +996,7 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 		if(!running){
 				yield break;
 		}
-		yield return StartCoroutine(UpdateLine(s));
+		yield return StartCoroutine(typing = UpdateLine(s));
 	}
 
 	IEnumerator UpdateLine(string line)
