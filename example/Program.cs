@@ -81,7 +81,7 @@ public static class Program
         fan.Fix = true;
         fan.windNum = 1;
         ConveyBelt belt = Scene.Belt(new Vector3(14, 0, 4), new Vector3(0, 0, -1));
-        Scene.Make("Box", belt.transform.position).AddComponent<Rigidbody>().gameObject.AddComponent<Collider>();
+        Scene.Body("Box", belt.transform.position);
         Button button = Scene.Switch(new Vector3(14, 0, 1.5f), true);
         Scene.BoxSpawner(new Vector3(-14, 1, 4), button);
         CreateBombBoxs bombs = Scene.BombSpawner(new Vector3(-14, 1, 14), 2);

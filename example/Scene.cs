@@ -35,6 +35,14 @@ public static class Scene
         return c;
     }
 
+    public static GameObject Body(string name, Vector3 position, string tag = "Untagged")
+    {
+        GameObject go = Make(name, position, tag);
+        Sphere(go, 0.5f);
+        go.AddComponent<Rigidbody>();
+        return go;
+    }
+
     public static T Sounds<T>(GameObject go, int count) where T : Component, new()
     {
         for (int i = 0; i < count; i++)
@@ -51,23 +59,17 @@ public static class Scene
     }
 
     /// <summary>
-    /// A pooled object: kept inactive, with a collider and, if asked, a rigidbody.
+    /// A pooled object's original, kept inactive so that it takes no part in the scene.
     /// </summary>
-    public static GameObject Prefab(string name, string tag, bool body = true)
+    public static GameObject Prefab(GameObject go)
     {
-        GameObject go = Make(name, Vector3.zero, tag);
-        Sphere(go, 0.5f);
-        if (body)
-            go.AddComponent<Rigidbody>();
         go.SetActive(false);
         return go;
     }
 
     public static GameObject Player(Vector3 position)
     {
-        GameObject player = Make("Player", position, "Player");
-        Sphere(player, 0.5f);
-        player.AddComponent<Rigidbody>();
+        GameObject player = Body("Player", position, "Player");
         player.AddComponent<NoiseAndScratches>().enabled = false;
         return player;
     }
@@ -87,8 +89,8 @@ public static class Scene
         Make("Point", gun.transform.position + new Vector3(0, 0, 0.5f), "Untagged", gun.transform).AddComponent<LineRenderer>();
         if (level <= 2)
             return Sounds<Weapon00>(gun, 2);
-        ParticleSystem green = Prefab("Green", "Untagged", false).AddComponent<ParticleSystem>();
-        ParticleSystem blue = Prefab("Blue", "Untagged", false).AddComponent<ParticleSystem>();
+        ParticleSystem green = Prefab(Make("Green", Vector3.zero)).AddComponent<ParticleSystem>();
+        ParticleSystem blue = Prefab(Make("Blue", Vector3.zero)).AddComponent<ParticleSystem>();
         if (level == 3)
         {
             Weapon01 freezeGun = Sounds<Weapon01>(gun, 2);
@@ -153,7 +155,7 @@ public static class Scene
     {
         GameObject area = Make("Box area", centre);
         CreateBoxs spawner = Make("Box spawner", centre, "Untagged", area.transform).AddComponent<CreateBoxs>();
-        spawner.box = Prefab("Box", "Aim");
+        spawner.box = Prefab(Body("Box", Vector3.zero, "Aim"));
         spawner.P1 = spawner.transform;
         spawner.P2 = Make("P2", centre + Vector3.up, "Untagged", area.transform).transform;
         spawner.button = true;
@@ -168,9 +170,8 @@ public static class Scene
     public static CreateBombBoxs BombSpawner(Vector3 corner, float size)
     {
         CreateBombBoxs spawner = Make("Bomb spawner", corner).AddComponent<CreateBombBoxs>();
-        GameObject bomb = Prefab("Bomb", "TimeBomb", false);
-        bomb.AddComponent<STimeBomb>();
-        spawner.box = bomb;
+        spawner.box = Prefab(Sphere(Make("Bomb", Vector3.zero, "TimeBomb"), 0.5f).gameObject);
+        spawner.box.AddComponent<STimeBomb>();
         spawner.P1 = Make("P1", corner).transform;
         spawner.P2 = Make("P2", corner + new Vector3(0, 0, size)).transform;
         spawner.P3 = Make("P3", corner).transform;

@@ -28,10 +28,10 @@ public class HazardTests : SceneTest
     public void FanPushesVisibleBodiesAndFillsThePlayersSlotButNotBehindAShield()
     {
         Fan();
-        GameObject box = Body("Box", new Vector3(0, 0, 5));
-        GameObject hidden = Body("Hidden", new Vector3(3, 0, 10));
+        GameObject box = Scene.Body("Box", new Vector3(0, 0, 5));
+        GameObject hidden = Scene.Body("Hidden", new Vector3(3, 0, 10));
         Scene.Sphere(Scene.Make("Shield", new Vector3(1.5f, 0, 5)), 1);
-        Body("Player", new Vector3(-3, 0, 5), "Player");
+        Scene.Body("Player", new Vector3(-3, 0, 5), "Player");
 
         Host.Frame();
 
@@ -46,8 +46,8 @@ public class HazardTests : SceneTest
     public void FrozenFanBlowsNothingAndARewoundOneBlowsBack()
     {
         Fan();
-        GameObject box = Body("Box", new Vector3(0, 0, 5));
-        Body("Player", new Vector3(-3, 0, 5), "Player");
+        GameObject box = Scene.Body("Box", new Vector3(0, 0, 5));
+        Scene.Body("Player", new Vector3(-3, 0, 5), "Player");
 
         Clock("Wind").localTimeScale = 0;
         Host.Frame();
@@ -68,7 +68,7 @@ public class HazardTests : SceneTest
         fan.two_button = true;
         fan.button_go = Scene.Switch(new Vector3(0, 0, -20), false).gameObject;
         fan.button_go2 = Scene.Switch(new Vector3(0, 0, -30), false).gameObject;
-        GameObject box = Body("Box", new Vector3(0, 0, 5));
+        GameObject box = Scene.Body("Box", new Vector3(0, 0, 5));
         Host.Frame();
 
         fan.button_go.GetComponent<Button>().on_bool = true;
@@ -105,7 +105,7 @@ public class HazardTests : SceneTest
     public void BeltCarriesABodyStopsWhenFrozenAndRunsBackWhenRewound()
     {
         ConveyBelt belt = Scene.Belt(Vector3.zero, new Vector3(0, 0, 1));
-        GameObject box = Body("Box", Vector3.zero);
+        GameObject box = Scene.Body("Box", Vector3.zero);
         Host.Frame();
 
         Host.Run(0.2f);
@@ -171,8 +171,8 @@ public class HazardTests : SceneTest
     public void FloorSwitchIsOnWhileAnythingIsInside()
     {
         Button button = Scene.Switch(Vector3.zero, true);
-        GameObject first = Body("Box", new Vector3(10, 0, 0));
-        GameObject second = Body("Box", new Vector3(-10, 0, 0));
+        GameObject first = Scene.Body("Box", new Vector3(10, 0, 0));
+        GameObject second = Scene.Body("Box", new Vector3(-10, 0, 0));
         Host.Frame();
         Assert.False(button.on_bool);
 
@@ -195,7 +195,7 @@ public class HazardTests : SceneTest
     {
         Button button = Scene.Switch(Vector3.zero, true);
         button.reverse = true;
-        GameObject box = Body("Box", new Vector3(10, 0, 0));
+        GameObject box = Scene.Body("Box", new Vector3(10, 0, 0));
         Host.Frame();
         Assert.True(button.on_bool);
 
@@ -214,7 +214,7 @@ public class HazardTests : SceneTest
         GameObject player = Scene.Player(new Vector3(10, 0, 0));
         Bug bug = Scene.Glitch(Vector3.zero, player);
         AudioSource[] sounds = bug.GetComponents<AudioSource>();
-        GameObject stranger = Body("Stranger", new Vector3(-10, 0, 0));
+        GameObject stranger = Scene.Body("Stranger", new Vector3(-10, 0, 0));
         Host.Frame();
 
         stranger.transform.position = Vector3.zero;

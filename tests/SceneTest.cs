@@ -29,14 +29,6 @@ public abstract class SceneTest
         Host.Frame();
     }
 
-    protected static GameObject Body(string name, Vector3 position, string tag = "Untagged")
-    {
-        GameObject go = Scene.Make(name, position, tag);
-        Scene.Sphere(go, 0.5f);
-        go.AddComponent<Rigidbody>();
-        return go;
-    }
-
     protected static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", got " + actual);

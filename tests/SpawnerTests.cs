@@ -17,6 +17,23 @@ public class SpawnerTests : SceneTest
         return GameObject.FindGameObjectsWithTag(tag);
     }
 
+    /// <summary>
+    /// Moves the spawner's new trigger away from where it spawns, then the one clone into it.
+    /// </summary>
+    static void AssertCloneInTheTriggerGoesBackToThePool(Component spawner, string tag)
+    {
+        spawner.transform.position = new Vector3(30, 0, 30);
+        Scene.Sphere(spawner.gameObject, 1, true);
+        GameObject clone = Assert.Single(Active(tag));
+
+        clone.transform.position = spawner.transform.position;
+        Host.Run(0.06f);
+        Assert.Empty(Active(tag));
+
+        Host.Run(1);
+        Assert.Same(clone, Assert.Single(Active(tag)));
+    }
+
     [Fact]
     public void BoxesSpawnAroundTheAreaOnlyWhileTheSwitchIsOnAndEnemiesRuns()
     {
@@ -69,20 +86,12 @@ public class SpawnerTests : SceneTest
     {
         Button button = Scene.Switch(new Vector3(20, 0, 0), false);
         CreateBoxs spawner = Scene.BoxSpawner(new Vector3(0, 1, 0), button);
-        spawner.transform.position = new Vector3(30, 1, 30);
-        Scene.Sphere(spawner.gameObject, 1, true);
         spawner.timeClock = false;
         Host.Frame();
         button.on_bool = true;
         Host.Run(1);
-        GameObject box = Assert.Single(Active("Aim"));
 
-        box.transform.position = spawner.transform.position;
-        Host.Run(0.06f);
-        Assert.Empty(Active("Aim"));
-
-        Host.Run(1);
-        Assert.Same(box, Assert.Single(Active("Aim")));
+        AssertCloneInTheTriggerGoesBackToThePool(spawner, "Aim");
     }
 
     [Fact]
@@ -111,16 +120,8 @@ public class SpawnerTests : SceneTest
     public void ABombInTheBombSpawnersTriggerGoesBackToThePool()
     {
         CreateBombBoxs spawner = Scene.BombSpawner(new Vector3(10, 0, 10), 2);
-        spawner.transform.position = new Vector3(30, 0, 30);
-        Scene.Sphere(spawner.gameObject, 1, true);
         Host.Frame();
-        GameObject bomb = Assert.Single(Active("TimeBomb"));
 
-        bomb.transform.position = spawner.transform.position;
-        Host.Run(0.06f);
-        Assert.Empty(Active("TimeBomb"));
-
-        Host.Run(1);
-        Assert.Same(bomb, Assert.Single(Active("TimeBomb")));
+        AssertCloneInTheTriggerGoesBackToThePool(spawner, "TimeBomb");
     }
 }

@@ -25,6 +25,14 @@ public class WeaponTests : SceneTest
         Host.Frame();
     }
 
+    static void AssertFrozenFor(float seconds)
+    {
+        Host.Run(seconds - 0.1f);
+        Assert.Equal(0, Clock("Wind").localTimeScale);
+        Host.Run(0.2f);
+        Assert.Equal(1, Clock("Wind").localTimeScale);
+    }
+
     void AssertAimed(MonoBehaviour gun)
     {
         LineRenderer line = gun.transform.FindChild("Point").GetComponent<LineRenderer>();
@@ -73,16 +81,10 @@ public class WeaponTests : SceneTest
 
         Hold(1, 0.02f);
         Assert.NotNull(GameObject.Find("Blue"));
-        Host.Run(2.9f);
-        Assert.Equal(0, Clock("Wind").localTimeScale);
-        Host.Run(0.2f);
-        Assert.Equal(1, Clock("Wind").localTimeScale);
+        AssertFrozenFor(3);
 
         Hold(1, 0.02f);
-        Host.Run(3.9f);
-        Assert.Equal(0, Clock("Wind").localTimeScale);
-        Host.Run(0.2f);
-        Assert.Equal(1, Clock("Wind").localTimeScale);
+        AssertFrozenFor(4);
     }
 
     [Fact]
@@ -126,10 +128,7 @@ public class WeaponTests : SceneTest
         Assert.Equal(1, Clock("Wind").localTimeScale);
 
         Hold(1, 0.02f);
-        Host.Run(2.9f);
-        Assert.Equal(0, Clock("Wind").localTimeScale);
-        Host.Run(0.2f);
-        Assert.Equal(1, Clock("Wind").localTimeScale);
+        AssertFrozenFor(3);
     }
 
     [Fact]
