@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -333,7 +332,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Tab,
         Escape,
         E
