@@ -133,7 +133,7 @@ public static class Scene
     }
 
     /// <summary>
-    /// A belt whose trigger carries bodies along direction, one unit per setspeed.
+    /// A belt whose trigger carries bodies along direction (length 1) at setspeed a second.
     /// </summary>
     public static ConveyBelt Belt(Vector3 position, Vector3 direction)
     {
