@@ -23,7 +23,7 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject copy = source.Copy(map);
+            source.Copy(map);
             foreach (Component c in map.Values.OfType<Component>())
             {
                 for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
