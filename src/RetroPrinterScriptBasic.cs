@@ -41,6 +41,10 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 	/// The line being typed, so that AddMessage can stop it before the new message starts.
 	/// </summary>
 	private IEnumerator typing;
+	/// <summary>
+	/// The blink loop, so that DisableAlternateCursor can stop it and EnableAlternateCursor start it again.
+	/// </summary>
+	private IEnumerator blink;
 
 	private Text textComponent;
 
@@ -955,14 +959,13 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 		// ObjectToUpdate's Text. ObjectToUpdate must be assigned and carry a Text component.
 		textComponent = ObjectToUpdate.GetComponent(typeof(Text)) as Text;
 
-		// This is the only place the blink coroutine is started.
-		StartCoroutine(ChangeCursor());
+		// The blink coroutine starts here, and again in EnableAlternateCursor.
+		StartCoroutine(blink = ChangeCursor());
 	}
 
 	IEnumerator ChangeCursor()
 	{
-		// The loop exits once alternateCursor is false. Setting it back to true does not restart
-		// the blinking, because the coroutine is only started in Init.
+		// The loop exits once alternateCursor is false. EnableAlternateCursor starts it again.
 		while(alternateCursor)
 		{
 
@@ -1074,7 +1077,10 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 
 	public void EnableAlternateCursor()
 	{
+		bool stopped = !alternateCursor;
 		alternateCursor = true;
+		if(stopped)
+			StartCoroutine(blink = ChangeCursor());
 	}
 
 	public void DisableAlternateCursor()
@@ -1082,6 +1088,7 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 		// The cursor is reset to the solid character so it does not stay on the alternate one when
 		// blinking stops.
 		alternateCursor = false;
+		StopCoroutine(blink);
 		textCursor = CursorCharacter;
 	}
 

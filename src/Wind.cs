@@ -55,6 +55,23 @@ public class Wind : MonoBehaviour
         windVector5 = Vector3.zero;
     }
 
+    /// <summary>
+    /// Zeroes this zone's slot of the player's push.
+    /// </summary>
+    void ClearSlot()
+    {
+        if (windNum == 1)
+            windVector1 = Vector3.zero;
+        if (windNum == 2)
+            windVector2 = Vector3.zero;
+        if (windNum == 3)
+            windVector3 = Vector3.zero;
+        if (windNum == 4)
+            windVector4 = Vector3.zero;
+        if (windNum == 5)
+            windVector5 = Vector3.zero;
+    }
+
     void Update()
     {
         Chronos.Clock wind = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Wind");
@@ -107,12 +124,12 @@ public class Wind : MonoBehaviour
                     windStrengthMin = windStrengthMinP;
                     windStrengthMax = windStrengthMaxP;
                 }
-                // Rewinding flips the range. Example: with MinP 0 and MaxP 20, normal play rolls 0
-                // to 20 along forward, while rewind rolls -20 to 0 and pulls back.
+                // Rewinding flips the range. Example: with MinP 5 and MaxP 20, normal play rolls 5
+                // to 20 along forward, while rewind rolls -20 to -5 and pulls back.
                 if (wind.localTimeScale < 0)
                 {
                     windStrengthMin = -windStrengthMaxP;
-                    windStrengthMax = windStrengthMinP;
+                    windStrengthMax = -windStrengthMinP;
                 }
 
                 if (windTransformPosition != null && windTransformRotation != null)
@@ -124,8 +141,9 @@ public class Wind : MonoBehaviour
                     // Only colliders with a Rigidbody count. A body with several colliders is
                     // visited, and pushed, once per collider.
                     Collider[] windZone = Physics.OverlapSphere(windTransformPosition.transform.position, radius);
-                    // The slot is written per body visited, so the last matching body in this
-                    // frame's list decides its value.
+                    // The slot is cleared, then written per body visited, so the last matching body in
+                    // this frame's list decides its value, and with none it stays zero.
+                    ClearSlot();
                     for (i = 0; i < windZone.Length; i++)
                     {
                         if (windZone[i].GetComponent<Rigidbody>() != null)
@@ -175,7 +193,7 @@ public class Wind : MonoBehaviour
                                     if (windNum == 5)
                                         windVector5 = Vector3.zero;
                                 }
-                                else if (rayhit.transform.GetComponent<Rigidbody>())
+                                else if (rayhit.transform.GetComponent<Rigidbody>() == windZone[i].GetComponent<Rigidbody>())
                                 {
                                     // Without Fix, any visible body writes the slot, the player
                                     // included. That body is also pushed by AddForce below.
@@ -193,8 +211,7 @@ public class Wind : MonoBehaviour
                                             windVector5 = windTransformPosition.transform.forward * windStrength * 0.5f * windToPlayer;
                                     }
                                     // Acceleration ignores mass, so light and heavy bodies gain
-                                    // the same speed. The force goes to the overlapped body, not
-                                    // to the one the ray hit.
+                                    // the same speed. Only a body that the ray hits itself is pushed.
                                     windZone[i].GetComponent<Rigidbody>().AddForce(windTransformPosition.transform.forward * windStrength, ForceMode.Acceleration);
                                 }
                             }
@@ -245,7 +262,7 @@ public class Wind : MonoBehaviour
             if (wind.localTimeScale < 0)
             {
                 windStrengthMin = -windStrengthMaxP;
-                windStrengthMax = windStrengthMinP;
+                windStrengthMax = -windStrengthMinP;
             }
 
             if (windTransformPosition != null && windTransformRotation != null)
@@ -253,6 +270,7 @@ public class Wind : MonoBehaviour
                 windStrength = Random.Range(windStrengthMin, windStrengthMax);
                 windTransformRotation.rotation = transform.rotation;
                 Collider[] windZone = Physics.OverlapSphere(windTransformPosition.transform.position, radius);
+                ClearSlot();
                 for (i = 0; i < windZone.Length; i++)
                 {
                     if (windZone[i].GetComponent<Rigidbody>() != null)
@@ -295,7 +313,7 @@ public class Wind : MonoBehaviour
                                 if (windNum == 5)
                                     windVector5 = Vector3.zero;
                             }
-                            else if (rayhit.transform.GetComponent<Rigidbody>())
+                            else if (rayhit.transform.GetComponent<Rigidbody>() == windZone[i].GetComponent<Rigidbody>())
                             {
                                 if (!Fix)
                                 {

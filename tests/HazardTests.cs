@@ -31,15 +31,20 @@ public class HazardTests : SceneTest
         GameObject box = Scene.Body("Box", new Vector3(0, 0, 5));
         GameObject hidden = Scene.Body("Hidden", new Vector3(3, 0, 10));
         Scene.Sphere(Scene.Make("Shield", new Vector3(1.5f, 0, 5)), 1);
-        Scene.Body("Player", new Vector3(-3, 0, 5), "Player");
+        GameObject player = Scene.Body("Player", new Vector3(-3, 0, 5), "Player");
 
         Host.Frame();
 
         Assert.InRange(box.GetComponent<Rigidbody>().velocity.z, 1e-6f, 20 * 0.02f);
         Assert.Equal(Vector3.zero, hidden.GetComponent<Rigidbody>().velocity);
-        Assert.Equal(Vector3.zero, GameObject.Find("Player").GetComponent<Rigidbody>().velocity);
+        Assert.Equal(Vector3.zero, player.GetComponent<Rigidbody>().velocity);
         Assert.InRange(Wind.windVector2.z, 1e-6f, 10);
         Assert.Equal(Vector3.zero, Wind.windVector1);
+
+        // Out of range, the player's push ends with the next frame.
+        player.transform.position = new Vector3(0, 0, 50);
+        Host.Frame();
+        Assert.Equal(Vector3.zero, Wind.windVector2);
     }
 
     [Fact]

@@ -81,6 +81,14 @@ public class MenuTests : SceneTest
         camera.transform.eulerAngles = new Vector3(290, 260, 0);
         Host.Frame();
         Near(new Vector3(290.1f, 260.1f, 0), camera.transform.eulerAngles);
+
+        // A fast move past 360 reads back near zero, and the short way back is down through 360.
+        camera.transform.eulerAngles = new Vector3(349, 329, 0);
+        Input.SetAxis("Mouse X", 16);
+        Input.SetAxis("Mouse Y", -6);
+        Host.Frame();
+        Host.Frame();
+        Near(new Vector3(0.9f, 0.9f, 0), camera.transform.eulerAngles);
     }
 
     [Fact]
