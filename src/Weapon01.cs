@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using Lean;
+using Chronos;
 
 /// <summary>
 /// Aims the beam at whatever the mouse ray hits. A right-click freezes the Chronos clock of the
@@ -71,20 +73,20 @@ public class Weapon01 : MonoBehaviour
     IEnumerator sound0()
     {
         m_sound.Play();
-        ParticleSystem clone = Lean.LeanPool.Spawn(m_greenp, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation);
+        ParticleSystem clone = LeanPool.Spawn(m_greenp, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation);
         Greenclones.Add(clone);
         yield return new WaitForSeconds(1.2f);
         Greenclones.Remove(clone);
-        Lean.LeanPool.Despawn(clone, 0);
+        LeanPool.Despawn(clone, 0);
     }
     IEnumerator sound1()
     {
         m_sound.Play();
-        ParticleSystem clone = Lean.LeanPool.Spawn(m_bluep, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation);
+        ParticleSystem clone = LeanPool.Spawn(m_bluep, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation);
         Blueclones.Add(clone);
         yield return new WaitForSeconds(1.2f);
         Blueclones.Remove(clone);
-        Lean.LeanPool.Despawn(clone, 0);
+        LeanPool.Despawn(clone, 0);
     }
     IEnumerator Wait()
     {
@@ -99,7 +101,7 @@ public class Weapon01 : MonoBehaviour
     /// </summary>
     public void Wait01()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Enemies");
+        Clock r = Timekeeper.instance.Clock("Enemies");
         if (p01 == 0)
         {
             r.localTimeScale = 1f;
@@ -112,7 +114,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait02()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Wind");
+        Clock r = Timekeeper.instance.Clock("Wind");
         if (p02 == 0)
         {
             r.localTimeScale = 1f;
@@ -125,7 +127,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait03()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Convey");
+        Clock r = Timekeeper.instance.Clock("Convey");
         if (p03 == 0)
         {
             r.localTimeScale = 1f;
@@ -138,7 +140,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait04()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Water");
+        Clock r = Timekeeper.instance.Clock("Water");
         if (p04 == 0)
         {
             r.localTimeScale = 1f;
@@ -151,7 +153,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait05()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("TimeBomb");
+        Clock r = Timekeeper.instance.Clock("TimeBomb");
         if (p05 == 0)
         {
             r.localTimeScale = 1f;
@@ -186,7 +188,7 @@ public class Weapon01 : MonoBehaviour
     /// </summary>
     public void Wait1()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Enemies");
+        Clock r = Timekeeper.instance.Clock("Enemies");
         if (f01 < 0)
         {
             r.localTimeScale = 1f;
@@ -198,7 +200,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait2()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Wind");
+        Clock r = Timekeeper.instance.Clock("Wind");
         if (f02 < 0)
         {
             r.localTimeScale = 1f;
@@ -210,7 +212,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait3()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Convey");
+        Clock r = Timekeeper.instance.Clock("Convey");
         if (f03 < 0)
         {
             r.localTimeScale = 1f;
@@ -222,7 +224,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait4()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Water");
+        Clock r = Timekeeper.instance.Clock("Water");
         if (f04 < 0)
         {
             r.localTimeScale = 1f;
@@ -234,7 +236,7 @@ public class Weapon01 : MonoBehaviour
     }
     public void Wait5()
     {
-        Chronos.Clock r = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("TimeBomb");
+        Clock r = Timekeeper.instance.Clock("TimeBomb");
         if (f05 < 0)
         {
             r.localTimeScale = 1f;
@@ -247,11 +249,11 @@ public class Weapon01 : MonoBehaviour
 
     void Update()
     {
-        Chronos.Clock ene = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Enemies");
-        Chronos.Clock wind = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Wind");
-        Chronos.Clock convey = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Convey");
-        Chronos.Clock water = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Water");
-        Chronos.Clock timeBomb = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("TimeBomb");
+        Clock ene = Timekeeper.instance.Clock("Enemies");
+        Clock wind = Timekeeper.instance.Clock("Wind");
+        Clock convey = Timekeeper.instance.Clock("Convey");
+        Clock water = Timekeeper.instance.Clock("Water");
+        Clock timeBomb = Timekeeper.instance.Clock("TimeBomb");
 
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
+using Chronos;
 
 /// <summary>
 /// Wind zone. Each frame it rolls a strength, pushes the rigidbodies it can see and writes the
@@ -74,7 +75,7 @@ public class Wind : MonoBehaviour
 
     void Update()
     {
-        Chronos.Clock wind = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Wind");
+        Clock wind = Timekeeper.instance.Clock("Wind");
 
         // In button mode the zone works only while button_go is on, and also button_go2 when
         // two_button is set. Otherwise its slot is zeroed and no force is applied.

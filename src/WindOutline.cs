@@ -1,5 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
+using Chronos;
 
 public class WindOutline : MonoBehaviour
 {
@@ -12,7 +13,7 @@ public class WindOutline : MonoBehaviour
 
     void Update()
     {
-        Chronos.Clock wind = Chronos.Singleton<Chronos.Timekeeper>.instance.Clock("Wind");
+        Clock wind = Timekeeper.instance.Clock("Wind");
         
         // A frozen clock shows outline colour 2, rewinding shows colour 1, and normal play hides
         // the outline. Other scales keep the last state.

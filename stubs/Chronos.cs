@@ -6,21 +6,18 @@ using UnityEngine;
 
 namespace Chronos
 {
-    /// <summary>
-    /// The last one created is the instance.
-    /// </summary>
-    public class Singleton<T> : MonoBehaviour where T : Singleton<T>
+    public class Timekeeper : MonoBehaviour
     {
-        public static T instance { get; private set; }
+        /// <summary>
+        /// The last one created is the instance.
+        /// </summary>
+        public static Timekeeper instance { get; private set; }
 
-        protected Singleton()
+        public Timekeeper()
         {
-            instance = (T)this;
+            instance = this;
         }
-    }
 
-    public class Timekeeper : Singleton<Timekeeper>
-    {
         readonly Dictionary<string, Clock> clocks = new Dictionary<string, Clock>();
 
         public Clock AddClock(string key)
