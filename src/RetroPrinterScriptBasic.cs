@@ -957,7 +957,7 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 
 		// The earlier lookup in Start is replaced, so colors, text and cursor all go to
 		// ObjectToUpdate's Text. ObjectToUpdate must be assigned and carry a Text component.
-		textComponent = ObjectToUpdate.GetComponent(typeof(Text)) as Text;
+		textComponent = ObjectToUpdate.GetComponent<Text>();
 
 		// The blink coroutine starts here, and again in EnableAlternateCursor.
 		StartCoroutine(blink = ChangeCursor());

@@ -90,7 +90,7 @@ public class Weapon : MonoBehaviour {
 		m_sound.Play();
 
 		// The list holds live clones so that each pooled clone goes back to LeanPool after 1.2 s.
-		ParticleSystem clone = LeanPool.Spawn(m_greenp, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation) as ParticleSystem;
+		ParticleSystem clone = LeanPool.Spawn(m_greenp, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation);
 		Greenclones.Add(clone);
 
 		yield return new WaitForSeconds(1.2f);
@@ -102,7 +102,7 @@ public class Weapon : MonoBehaviour {
 	IEnumerator sound1(){
 		m_sound.Play();
 
-		ParticleSystem clone = LeanPool.Spawn(m_bluep, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation) as ParticleSystem;
+		ParticleSystem clone = LeanPool.Spawn(m_bluep, m_Point.GetComponent<Transform>().position, m_Point.GetComponent<Transform>().rotation);
 		Blueclones.Add(clone);
 		
 		yield return new WaitForSeconds(1.2f);
