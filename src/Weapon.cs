@@ -283,14 +283,14 @@ public class Weapon : MonoBehaviour {
 
 		// All eight clocks are looked up every frame, even with no click, so each key must exist
 		// on the Timekeeper.
-		Clock g = Timekeeper.instance.Clock("Enemies");
-		Clock m = Timekeeper.instance.Clock("Wind");
-		Clock c = Timekeeper.instance.Clock("Convey");
-		Clock d = Timekeeper.instance.Clock("Water");
-		Clock e = Timekeeper.instance.Clock("TimeBomb");
-		Clock l = Timekeeper.instance.Clock("LiftBox");
-		Clock r = Timekeeper.instance.Clock("Robot");
-		Clock b = Timekeeper.instance.Clock("BoxWall");
+		Clock enemies = Timekeeper.instance.Clock("Enemies");
+		Clock wind = Timekeeper.instance.Clock("Wind");
+		Clock convey = Timekeeper.instance.Clock("Convey");
+		Clock water = Timekeeper.instance.Clock("Water");
+		Clock timeBomb = Timekeeper.instance.Clock("TimeBomb");
+		Clock liftBox = Timekeeper.instance.Clock("LiftBox");
+		Clock robot = Timekeeper.instance.Clock("Robot");
+		Clock boxWall = Timekeeper.instance.Clock("BoxWall");
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// With no hit, aiming, the line and clicks are all skipped this frame.
 		if (Physics.Raycast(ray, out hit)){
@@ -314,7 +314,7 @@ public class Weapon : MonoBehaviour {
 					// coroutines are pending runs one step faster backward.
 					past += 1;
 					p01 = past;
-					g.localTimeScale = - p01;
+					enemies.localTimeScale = - p01;
 					// The method name is passed as a string, so renaming Wait01 breaks this
 					// without a compile error.
 					InvokeRepeating("Wait01", 0, 1);
@@ -326,7 +326,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					g.localTimeScale = 0;
+					enemies.localTimeScale = 0;
 					// Each freeze raises future first, so the next freeze lasts one second longer.
 					f01 = Mathf.Floor(future);
 					InvokeRepeating("Wait1", 0, 1);
@@ -339,7 +339,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p02 = past;
-					m.localTimeScale = - p02;
+					wind.localTimeScale = - p02;
 					InvokeRepeating("Wait02", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "Wind" && Input.GetMouseButtonDown(1)){
@@ -349,7 +349,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					m.localTimeScale = 0;
+					wind.localTimeScale = 0;
 					f02 = Mathf.Floor(future);
 					InvokeRepeating("Wait2", 0, 1);
 				}
@@ -361,7 +361,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p03 = past;
-					c.localTimeScale = - p03;
+					convey.localTimeScale = - p03;
 					InvokeRepeating("Wait03", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "Convey" && Input.GetMouseButtonDown(1)){
@@ -371,7 +371,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					c.localTimeScale = 0;
+					convey.localTimeScale = 0;
 					f03 = Mathf.Floor(future);
 					InvokeRepeating("Wait3", 0, 1);
 				}
@@ -383,7 +383,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p04 = past;
-					d.localTimeScale = - p04;
+					water.localTimeScale = - p04;
 					InvokeRepeating("Wait04", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "Water" && Input.GetMouseButtonDown(1)){
@@ -393,7 +393,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					d.localTimeScale = 0;
+					water.localTimeScale = 0;
 					f04 = Mathf.Floor(future);
 					InvokeRepeating("Wait4", 0, 1);
 				}
@@ -405,7 +405,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p05 = past;
-					e.localTimeScale = - p05;
+					timeBomb.localTimeScale = - p05;
 					InvokeRepeating("Wait05", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "TimeBomb" && Input.GetMouseButtonDown(1)){
@@ -415,7 +415,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					e.localTimeScale = 0;
+					timeBomb.localTimeScale = 0;
 					f05 = Mathf.Floor(future);
 					InvokeRepeating("Wait5", 0, 1);
 				}
@@ -427,7 +427,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p06 = past;
-					l.localTimeScale = - p06;
+					liftBox.localTimeScale = - p06;
 					InvokeRepeating("Wait06", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "LiftBox" && Input.GetMouseButtonDown(1)){
@@ -437,7 +437,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					l.localTimeScale = 0;
+					liftBox.localTimeScale = 0;
 					f06 = Mathf.Floor(future);
 					InvokeRepeating("Wait6", 0, 1);
 				}
@@ -449,7 +449,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p07 = past;
-					r.localTimeScale = - p07;
+					robot.localTimeScale = - p07;
 					InvokeRepeating("Wait07", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "Robot" && Input.GetMouseButtonDown(1)){
@@ -459,7 +459,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					r.localTimeScale = 0;
+					robot.localTimeScale = 0;
 					f07 = Mathf.Floor(future);
 					InvokeRepeating("Wait7", 0, 1);
 				}
@@ -471,7 +471,7 @@ public class Weapon : MonoBehaviour {
 					
 					past += 1;
 					p08 = past;
-					b.localTimeScale = - p08;
+					boxWall.localTimeScale = - p08;
 					InvokeRepeating("Wait08", 0, 1);
 					StartCoroutine(Wait());
 				}else if(hit.collider.tag == "BoxWall" && Input.GetMouseButtonDown(1)){
@@ -481,7 +481,7 @@ public class Weapon : MonoBehaviour {
 					
 					i_future += 1;
 					future += 1;
-					b.localTimeScale = 0;
+					boxWall.localTimeScale = 0;
 					f08 = Mathf.Floor(future);
 					InvokeRepeating("Wait8", 0, 1);
 				}

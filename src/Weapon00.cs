@@ -183,11 +183,11 @@ public class Weapon00 : MonoBehaviour {
 	
 	void Update () {
 		
-		Clock g = Timekeeper.instance.Clock("Enemies");
-		Clock m = Timekeeper.instance.Clock("Wind");
-		Clock c = Timekeeper.instance.Clock("Convey");
-		Clock d = Timekeeper.instance.Clock("Water");
-		Clock e = Timekeeper.instance.Clock("TimeBomb");
+		Clock enemies = Timekeeper.instance.Clock("Enemies");
+		Clock wind = Timekeeper.instance.Clock("Wind");
+		Clock convey = Timekeeper.instance.Clock("Convey");
+		Clock water = Timekeeper.instance.Clock("Water");
+		Clock timeBomb = Timekeeper.instance.Clock("TimeBomb");
 		
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// With no hit, the gun's orientation and the line keep their values from the last hit.

@@ -249,7 +249,7 @@ public class Weapon01 : MonoBehaviour
 
     void Update()
     {
-        Clock ene = Timekeeper.instance.Clock("Enemies");
+        Clock enemies = Timekeeper.instance.Clock("Enemies");
         Clock wind = Timekeeper.instance.Clock("Wind");
         Clock convey = Timekeeper.instance.Clock("Convey");
         Clock water = Timekeeper.instance.Clock("Water");
@@ -277,7 +277,7 @@ public class Weapon01 : MonoBehaviour
                 // Example: future 1 becomes 2 and f01 = 2. The calls at 0, 1 and 2 s take f01 to
                 // -1, and the call at 3 s restores time, giving a 3-second freeze.
                 future += 1;
-                ene.localTimeScale = 0f;
+                enemies.localTimeScale = 0f;
                 f01 = Mathf.Floor(future);
                 InvokeRepeating("Wait1", 0, 1);
             }
