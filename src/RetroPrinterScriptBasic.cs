@@ -122,7 +122,7 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 			// A new message makes the log unread again until the new last index has been typed
 			// out.
 			read=false;
-		StopCoroutine (typing);
+			StopCoroutine (typing);
 			MaxMessage=MaxMessage+n;
 			// num is set to the first newly unlocked index. With MaxMessage 10 and n 2, MaxMessage
 			// becomes 12 and num becomes 10. FullText must already hold that index or UpdateText
