@@ -87,16 +87,7 @@ public class Wind : MonoBehaviour
                 {
                     if (!button_go2.GetComponent<Button>().on_bool)
                     {
-                        if (windNum == 1)
-                            windVector1 = Vector3.zero;
-                        if (windNum == 2)
-                            windVector2 = Vector3.zero;
-                        if (windNum == 3)
-                            windVector3 = Vector3.zero;
-                        if (windNum == 4)
-                            windVector4 = Vector3.zero;
-                        if (windNum == 5)
-                            windVector5 = Vector3.zero;
+                        ClearSlot();
                         return;
                     }
                 }
@@ -104,16 +95,7 @@ public class Wind : MonoBehaviour
                 // forces and the player push are zero.
                 if(wind.localTimeScale == 0)
                 {
-                    if(windNum == 1)
-                        windVector1 = Vector3.zero;
-                    if (windNum == 2)
-                        windVector2 = Vector3.zero;
-                    if (windNum == 3)
-                        windVector3 = Vector3.zero;
-                    if (windNum == 4)
-                        windVector4 = Vector3.zero;
-                    if (windNum == 5)
-                        windVector5 = Vector3.zero;
+                    ClearSlot();
                     windStrengthMin = 0;
                     windStrengthMax = 0;
                 }
@@ -183,16 +165,7 @@ public class Wind : MonoBehaviour
                                 {
                                     // The player is in range but hidden behind something, so its
                                     // push is cleared.
-                                    if (windNum == 1)
-                                        windVector1 = Vector3.zero;
-                                    if (windNum == 2)
-                                        windVector2 = Vector3.zero;
-                                    if (windNum == 3)
-                                        windVector3 = Vector3.zero;
-                                    if (windNum == 4)
-                                        windVector4 = Vector3.zero;
-                                    if (windNum == 5)
-                                        windVector5 = Vector3.zero;
+                                    ClearSlot();
                                 }
                                 else if (rayhit.transform.GetComponent<Rigidbody>() == windZone[i].GetComponent<Rigidbody>())
                                 {
@@ -223,16 +196,7 @@ public class Wind : MonoBehaviour
             else
             {
                 // With the button off, only the slot is cleared and bodies get no force.
-                if (windNum == 1)
-                    windVector1 = Vector3.zero;
-                if (windNum == 2)
-                    windVector2 = Vector3.zero;
-                if (windNum == 3)
-                    windVector3 = Vector3.zero;
-                if (windNum == 4)
-                    windVector4 = Vector3.zero;
-                if (windNum == 5)
-                    windVector5 = Vector3.zero;
+                ClearSlot();
             }
         }
         else
@@ -240,16 +204,7 @@ public class Wind : MonoBehaviour
             // Same rules as in button mode, without the button checks.
             if (wind.localTimeScale == 0)
             {
-                if (windNum == 1)
-                    windVector1 = Vector3.zero;
-                if (windNum == 2)
-                    windVector2 = Vector3.zero;
-                if (windNum == 3)
-                    windVector3 = Vector3.zero;
-                if (windNum == 4)
-                    windVector4 = Vector3.zero;
-                if (windNum == 5)
-                    windVector5 = Vector3.zero;
+                ClearSlot();
                 windStrengthMin = 0;
                 windStrengthMax = 0;
             }
@@ -303,16 +258,7 @@ public class Wind : MonoBehaviour
                             }
                             else if (player && rayhit.collider.gameObject.tag != "Player" && Fix)
                             {
-                                if (windNum == 1)
-                                    windVector1 = Vector3.zero;
-                                if (windNum == 2)
-                                    windVector2 = Vector3.zero;
-                                if (windNum == 3)
-                                    windVector3 = Vector3.zero;
-                                if (windNum == 4)
-                                    windVector4 = Vector3.zero;
-                                if (windNum == 5)
-                                    windVector5 = Vector3.zero;
+                                ClearSlot();
                             }
                             else if (rayhit.transform.GetComponent<Rigidbody>() == windZone[i].GetComponent<Rigidbody>())
                             {
